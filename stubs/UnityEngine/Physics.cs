@@ -122,6 +122,7 @@ namespace UnityEngine
                 body.Move(deltaTime);
             }
             List<Collider> colliders = Engine.Active<Collider>();
+            List<Rigidbody> bodies = colliders.ConvertAll(collider => collider.body);
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -129,8 +130,8 @@ namespace UnityEngine
                 {
                     Collider a = colliders[i];
                     Collider b = colliders[j];
-                    Rigidbody bodyA = a.body;
-                    Rigidbody bodyB = b.body;
+                    Rigidbody bodyA = bodies[i];
+                    Rigidbody bodyB = bodies[j];
                     if (bodyA == bodyB || ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer)) || !a.Touches(b))
                     {
                         continue;
