@@ -9,13 +9,8 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName;
 
-        public virtual string name
-        {
-            get { return objectName; }
-            set { objectName = value; }
-        }
+        public virtual string name { get; set; }
 
         public static implicit operator bool(Object obj)
         {
@@ -91,18 +86,6 @@ namespace UnityEngine
                     if (value is Object reference && map.TryGetValue(reference, out Object copied))
                     {
                         field.SetValue(target, copied);
-                    }
-                    else if (value is Object[] array)
-                    {
-                        var copy = (Object[])array.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                        {
-                            if (copy[i] != null && map.TryGetValue(copy[i], out copied))
-                            {
-                                copy[i] = copied;
-                            }
-                        }
-                        field.SetValue(target, copy);
                     }
                 }
             }
