@@ -82,6 +82,15 @@ public partial class GameTests
         return Enemy.listEnemes.First(e => e.GetOnGround() && e.transform.position.y < -9f);
     }
 
+    // A landed paratrooper runs away from the hidden hero; the hero, placed 2 behind it and facing it, strikes.
+    Enemy StrikeLandedEnemy()
+    {
+        Enemy enemy = LandedEnemy();
+        Place(Hero, enemy.transform.position.x - 2f, -9.19f);
+        controller.ButtonHandlerHit();
+        return enemy;
+    }
+
     // The hero strikes a grounded rocket far from the paratroopers, then the plane is placed where the rocket rises.
     static int DownWithRocket(Func<GameObject> findPlane)
     {

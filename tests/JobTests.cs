@@ -120,9 +120,7 @@ public partial class GameTests
     public void StrikeKillsTheParatrooperInReach()
     {
         Play();
-        Enemy enemy = LandedEnemy();
-        Place(Hero, enemy.transform.position.x - 2f, -9.19f);
-        controller.ButtonHandlerHit();
+        Enemy enemy = StrikeLandedEnemy();
         Run(0.2f);
         Assert.DoesNotContain(enemy, Enemy.listEnemes);
         Assert.Equal(1, GameController.score);
@@ -178,9 +176,7 @@ public partial class GameTests
     public void GameOverLeadsToTheHighscoreAndKeepsTheRecord()
     {
         Play();
-        Enemy enemy = LandedEnemy();
-        Place(Hero, enemy.transform.position.x - 2f, -9.19f);
-        controller.ButtonHandlerHit();
+        Enemy enemy = StrikeLandedEnemy();
         Run(0.5f);
         Place(Hero, 60f, 100f);
         enemy = LandedEnemy();

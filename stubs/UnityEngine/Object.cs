@@ -93,7 +93,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f)
         {
-            if (obj is GameObject gameObject)
+            if (obj is GameObject gameObject && !Engine.destroyQueue.Exists(entry => entry.target == gameObject && entry.delay <= t))
             {
                 Engine.destroyQueue.Add((gameObject, t));
             }
