@@ -104,6 +104,10 @@ public partial class GameTests
         Assert.True(RunUntil(() => rocket.transform.position.y > -8f, 1f));
         Place(Hero, 60f, 100f);
         Place(plane, -40f, rocket.transform.position.y + 1f);
+        Assert.True(RunUntil(() => Shown(rocket.ExplodeOb.transform), 1f));
+        float hitY = rocket.transform.position.y;
+        Run(0.3f);
+        Assert.InRange(rocket.transform.position.y, hitY - 0.1f, hitY + 0.1f);
         Assert.True(RunUntil(() => !plane, 2f));
         return GameController.score - score;
     }

@@ -94,11 +94,16 @@ public partial class GameTests
         SpriteRenderer sprite = Hero.transform.Find("Sprite").GetComponent<SpriteRenderer>();
         Input.acceleration = new Vector3(0.5f, 0f);
         Run(0.1f);
-        Assert.Equal(-5.67443f + 1.5f, Hero.transform.position.x, 3);
+        Assert.Equal(-5.67443f + 0.5f, Hero.transform.position.x, 3);
         Assert.False(sprite.flipX);
-        Input.acceleration = new Vector3(-0.5f, 0f);
-        Run(Program.FrameSeconds);
+        for (int i = 0; i < 6; i++)
+        {
+            Engine.Frame(1f / 60f);
+        }
         Assert.Equal(-5.67443f + 1f, Hero.transform.position.x, 3);
+        Input.acceleration = new Vector3(-0.5f, 0f);
+        Run(0.2f);
+        Assert.Equal(-5.67443f, Hero.transform.position.x, 3);
         Assert.True(sprite.flipX);
     }
 

@@ -12,12 +12,12 @@ public partial class GameTests
         Run(0.2f);
         Assert.Equal(-5.67443f, Hero.transform.position.x, 3);
         Input.acceleration = new Vector3(3f, 0f);
-        Run(Program.FrameSeconds);
-        Assert.Equal(-3.67443f, Hero.transform.position.x, 3);
+        Run(0.3f);
+        Assert.Equal(-5.67443f + 6f, Hero.transform.position.x, 3);
         Run(1f);
-        Assert.Equal(10.32557f, Hero.transform.position.x, 3);
+        Assert.Equal(-5.67443f + 26 * 2f / 3f, Hero.transform.position.x, 3);
         Input.acceleration = new Vector3(-2f, 0f);
-        Run(1f);
+        Run(2f);
         Assert.Equal(-11.67443f, Hero.transform.position.x, 3);
     }
 

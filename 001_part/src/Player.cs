@@ -77,11 +77,12 @@ public class Player : MonoBehaviour
 			
 			// The step is taken only if the new x lies strictly between the borders. Otherwise it
 			// is dropped whole rather than shortened.
-			if((transform.position.x + speed) < GlobalValues.borderFinishRight) 
+			float step = speed * speedX * Time.deltaTime;
+			if((transform.position.x + step) < GlobalValues.borderFinishRight) 
 			{
-				if(transform.position.x + speed > GlobalValues.borderFinishLeft) 
+				if(transform.position.x + step > GlobalValues.borderFinishLeft) 
 				{
-					transform.Translate(speed, 0, 0);
+					transform.Translate(step, 0, 0);
 				}
 			}
 			

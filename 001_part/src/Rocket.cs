@@ -104,6 +104,7 @@ public class Rocket : MonoBehaviour
 		{
 			// Stops the rocket at the hit point while the explosion plays.
 			rigidbody.Sleep();
+			bAction = false;
 			// The aircraft collider sits on a child, and AircraftBase is on its parent.
 			GameObject ob = collision.transform.parent.gameObject;
 			AircraftBase aircraft = ob.GetComponent<AircraftBase>();
