@@ -426,7 +426,7 @@ public class GameController : MonoBehaviour {
 		// created.
 		if(!player)
 		{
-			player =(GameObject)Instantiate(prefabPlayer);
+			player = Instantiate(prefabPlayer);
 			player.transform.position = new Vector3(-5.67443f,-9.19f,0);
 			playerSC = player.transform.GetComponent<Player>();
 			if(haveSuperHit)

@@ -116,7 +116,7 @@ public class Player : MonoBehaviour
 	
 	public void Shoot()
 	{
-		GameObject bullet =(GameObject) Instantiate(prefabBullet);
+		GameObject bullet = Instantiate(prefabBullet);
 		
 		bullet.transform.position = shotPoint.position;
 		currTimerShoot = timerShootStun;
@@ -274,7 +274,7 @@ public class Player : MonoBehaviour
 	{
 		if(bSuperHit1)
 		{
-			GameObject go =(GameObject) Instantiate(prefabSuperHit1);
+			GameObject go = Instantiate(prefabSuperHit1);
 			go.transform.position = transform.position;
 			// -1 sends the super hit left, 1 sends it right.
 			go.transform.GetComponent<SuperHit>().Go(bFaceToLeft?-1:1);

@@ -57,7 +57,7 @@ public class SpawnAircrafts : MonoBehaviour
 
 	void CreateAircraft ()
 	{
-		GameObject go = Instantiate (prefabAircraft) as GameObject;
+		GameObject go = Instantiate (prefabAircraft);
 
 		go.transform.position = transform.position;
 
@@ -106,7 +106,7 @@ public class SpawnAircrafts : MonoBehaviour
 
 	public void CreateAircraftGun ()
 	{
-		GameObject go = Instantiate (prefabAircraftGun) as GameObject;
+		GameObject go = Instantiate (prefabAircraftGun);
 		// Only x and z come from the spawner; height is fixed at 4.
 		go.transform.position = new Vector3 (transform.position.x, heightAircraftGun, transform.position.z); 
 		AircraftGun aircraftGun = go.transform.GetComponent<AircraftGun> ();

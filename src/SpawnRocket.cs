@@ -37,7 +37,7 @@ public class SpawnRocket : MonoBehaviour
 
 	void CreateRocket (float x)
 	{
-		GameObject go = Instantiate (prefabRocket) as GameObject;
+		GameObject go = Instantiate (prefabRocket);
 		go.transform.position = new Vector3 (x, transform.position.y, transform.position.z);
 	}
 }
