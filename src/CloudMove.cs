@@ -14,16 +14,9 @@ public class CloudMove : MonoBehaviour
 
     public virtual void Update()
     {
-        Transform transform1;
-        Vector3 position1;
-        transform1 = transform;
-        position1 = transform.position;
-        float x = position1.x + R * Time.deltaTime;
-        Vector3 position2;
-
-        position2 = position1;
-        position2.x = x;
-        transform1.position = position2;
+        Vector3 position = transform.position;
+        position.x += R * Time.deltaTime;
+        transform.position = position;
         // Only copies whose name contains "Clone" are destroyed past x = 26, so the scene's own
         // cloud drifts on forever.
         if (gameObject.transform.position.x > 26 && gameObject.name.Contains("Clone")) Destroy(gameObject);

@@ -15,8 +15,7 @@ public class InstantiateSprite : MonoBehaviour
 
     public virtual IEnumerator Start()
     {
-        for (var
-        i = 0; i < clouds.Length; i = i + 1)
+        for (var i = 0; i < clouds.Length; i = i + 1)
         {
             Instantiate(clouds[i], transform.position, Quaternion.identity);
             // Integer Range excludes the maximum, so waits are 5 to 9 seconds.
