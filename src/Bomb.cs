@@ -15,8 +15,8 @@ public class Bomb : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Transform Sprite = transform.Find("Sprite");
-        spriteRe = Sprite.GetComponent<SpriteRenderer>();
+        Transform trSprite = transform.Find("Sprite");
+        spriteRe = trSprite.GetComponent<SpriteRenderer>();
         playerOb = GameController.player;
     }
 

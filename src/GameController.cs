@@ -136,14 +136,14 @@ public class GameController : MonoBehaviour {
 		
 		// Lookups are by exact object name. A scene without these names fails here with a null
 		// reference.
-		GameObject SpawnRock1 =  GameObject.Find("SpawnAircraftsLeft");
-		SpawnAircraftsLeft = SpawnRock1.GetComponent<SpawnAircrafts>( );
+		GameObject obSpawnLeft =  GameObject.Find("SpawnAircraftsLeft");
+		SpawnAircraftsLeft = obSpawnLeft.GetComponent<SpawnAircrafts>( );
 
-		GameObject SpawnRock2 =  GameObject.Find("SpawnAircraftsRight");
-		SpawnAircraftsRight = SpawnRock2.GetComponent<SpawnAircrafts>( );
+		GameObject obSpawnRight =  GameObject.Find("SpawnAircraftsRight");
+		SpawnAircraftsRight = obSpawnRight.GetComponent<SpawnAircrafts>( );
         
-		GameObject SpawnRock3 =  GameObject.Find("SpawnRocket");
-		SpawnRocket1 = SpawnRock3.GetComponent<SpawnRocket>( );
+		GameObject obSpawnRocket =  GameObject.Find("SpawnRocket");
+		SpawnRocket1 = obSpawnRocket.GetComponent<SpawnRocket>( );
 
 		SpawnAircraftsLeft.SetAircraftSpeed(aircreaftSpeed1);
 		SpawnAircraftsRight.SetAircraftSpeed(aircreaftSpeed2);
@@ -158,9 +158,9 @@ public class GameController : MonoBehaviour {
         audioSource.volume = 0f;
         
         // The border x positions become the movement limits that Player checks before each step.
-        GameObject Bdr1 = GameObject.Find("bolrderRight");
-        GameObject Bdr2 = GameObject.Find("borderLeft");
-		GlobalValues.SetValues(Bdr1.transform.position.x, Bdr2.transform.position.x);
+        GameObject obBorderRight = GameObject.Find("bolrderRight");
+        GameObject obBorderLeft = GameObject.Find("borderLeft");
+		GlobalValues.SetValues(obBorderRight.transform.position.x, obBorderLeft.transform.position.x);
 		
         // Seeds the stored keys on first run so later reads of record, rank and winner find a
         // value.

@@ -34,8 +34,8 @@ public class Rocket : MonoBehaviour
 		rigidbody = GetComponent<Rigidbody>();
 		ColliderOb = transform.Find("ColliderObject");
 
-		Transform oj = transform.Find("Sprite");
-		spriteRenderer = oj.GetComponent<SpriteRenderer>();
+		Transform trSprite = transform.Find("Sprite");
+		spriteRenderer = trSprite.GetComponent<SpriteRenderer>();
 	}
 	
 	void Update () 

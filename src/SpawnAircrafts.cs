@@ -63,16 +63,16 @@ public class SpawnAircrafts : MonoBehaviour
 
 		Aircraft aircraft = go.transform.GetComponent<Aircraft> ();
 
-		int q = 1;
+		int dir = 1;
 
 		// Right-side spawners negate the speed so aircraft fly toward the opposite edge, e.g.
 		// speed 3 becomes -3.
 		if (enNameSpawn == EnNameSpawn.SPAWN_RIGHT) {
-			q = -1;
+			dir = -1;
 		}
 
 		// MoveAircraftSpeed stays 0 until SetAircraftSpeed is called, leaving aircraft stationary.
-		aircraft.SetMoveSpeed (MoveAircraftSpeed * q);
+		aircraft.SetMoveSpeed (MoveAircraftSpeed * dir);
 
 		//enemy
 		aircraft.SetDelayTimeSpawnEnemy (timerSpawnEnemy);
@@ -111,11 +111,11 @@ public class SpawnAircrafts : MonoBehaviour
 		go.transform.position = new Vector3 (transform.position.x, heightAircraftGun, transform.position.z); 
 		AircraftGun aircraftGun = go.transform.GetComponent<AircraftGun> ();
 
-		int q = 1;
+		int dir = 1;
 		if (enNameSpawn == EnNameSpawn.SPAWN_RIGHT) {
-			q = -1;
+			dir = -1;
 		}
 
-		aircraftGun.SetMoveSpeed (aircraftGunSpeed * q);
+		aircraftGun.SetMoveSpeed (aircraftGunSpeed * dir);
 	}
 }
